@@ -126,6 +126,8 @@ public class carControllar : MonoBehaviour
             pausebutton.SetActive(false);
             GameoverMenu.SetActive(true);
             am.carSound.Stop();
+            ui.gameoveractivited();
+            tr.gameover = true;
         }
 
 
