@@ -32,8 +32,8 @@ public class trackmove : MonoBehaviour
         {
             // Every five seconds the speed rises by 0.1, for example from 0.6 to 1.1 after 25
             // seconds.
-            speed =  speed+ 0.1f;
         yield return new WaitForSeconds(5f);
+            speed =  speed+ 0.1f;
 
 
         }
