@@ -120,8 +120,8 @@ public class carControllar : MonoBehaviour
         // total.
         if (HealthBar.fillAmount == 0)
         {
-            // Freezing time stops the spawner timers and physics, but not the track texture, which
-            // is driven by Time.time.
+            // Freezing time stops the spawner timers, physics and the track texture, which
+            // is driven by Time.deltaTime.
             Time.timeScale = 0;
             pausebutton.SetActive(false);
             GameoverMenu.SetActive(true);

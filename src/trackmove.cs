@@ -17,9 +17,9 @@ public class trackmove : MonoBehaviour
     void Update()
     {
         
-        // Driving the offset from Time.time times the current speed makes the texture jump
-        // whenever speed increases.
-        offset =  new Vector2(0f, Time.time * speed);
+        // Adding this frame's distance, Time.deltaTime times the current speed, keeps the
+        // texture from jumping when speed increases.
+        offset =  new Vector2(0f, offset.y + Time.deltaTime * speed);
 
         // Reading material clones the material for this renderer instead of changing the shared
         // asset.

@@ -11,6 +11,13 @@ public class Jobs
 
     static T Script<T>() => Engine.Behaviours().OfType<T>().First();
 
+    static float Scroll()
+    {
+        float before = track.GetComponent<Renderer>().material.mainTextureOffset.y;
+        Do("wait 0.02");
+        return track.GetComponent<Renderer>().material.mainTextureOffset.y - before;
+    }
+
     [Fact]
     public void StartUpShowsLoadingThenMenu()
     {
@@ -125,9 +132,9 @@ public class Jobs
         Time.timeScale = 1;
         Do("wait 6");
         Assert.Equal(finalScore, score.text);
-        float speed = track.GetComponent<Renderer>().material.mainTextureOffset.y / Time.time;
+        float step = Scroll();
         Do("wait 5");
-        Assert.Equal(speed, track.GetComponent<Renderer>().material.mainTextureOffset.y / Time.time, 3);
+        Assert.Equal(step, Scroll(), 4);
     }
 
     [Fact]
@@ -180,9 +187,10 @@ public class Jobs
     {
         Begin("level1");
         Do("wait 0.1");
-        var material = track.GetComponent<Renderer>().material;
-        Assert.Equal(0.6, material.mainTextureOffset.y / Time.time, 3);
-        Do("wait 5");
-        Assert.Equal(0.7, material.mainTextureOffset.y / Time.time, 3);
+        Assert.Equal(0.6 * 0.02, Scroll(), 4);
+        float most = 0;
+        for (int frame = 0; frame < 260; frame++) most = System.Math.Max(most, Scroll());
+        Assert.Equal(0.7 * 0.02, most, 4);
+        Assert.Equal(0.7 * 0.02, Scroll(), 4);
     }
 }
