@@ -19,7 +19,7 @@ public class carControllar : MonoBehaviour
     private float fillamount;
 
     private float total;
-    private float i;
+    private float hits;
 
     public float posMax = 1.42f;
 
@@ -87,8 +87,8 @@ public class carControllar : MonoBehaviour
     {
         if (col.gameObject.tag == "Enemy car")
         {
-            i++;
-            HealthBar.fillAmount = (total - i) / total;
+            hits++;
+            HealthBar.fillAmount = (total - hits) / total;
             print("increase");
         }
 
@@ -106,7 +106,7 @@ public class carControllar : MonoBehaviour
                 // Adds one fifth of the bar and takes back one hit, so the next enemy hit is
                 // worked out from the healed count.
                 HealthBar.fillAmount = HealthBar.fillAmount + 0.2f;
-                i = i - 1; 
+                hits = hits - 1; 
                 print("decrease");
 
                 Destroy(col.gameObject);
@@ -116,7 +116,7 @@ public class carControllar : MonoBehaviour
 
         }
 
-        // Exact float comparison; it works because (total - i) / total is exactly 0 when i equals
+        // Exact float comparison; it works because (total - hits) / total is exactly 0 when hits equals
         // total.
         if (HealthBar.fillAmount == 0)
         {
