@@ -1,4 +1,4 @@
-// One test for each job of ../shared/jobs.md, through the example's scenes and the frame step.
+// One test for each thing the game does, through the example's scenes and the frame step.
 // The stand-in is global state, so they all stay in this one class, which xunit runs in sequence.
 using System.Linq;
 using UnityEngine;
