@@ -17,8 +17,8 @@ public class trackmove : MonoBehaviour
     void Update()
     {
         
-        // Adding this frame's distance, Time.deltaTime times the current speed, keeps the
-        // texture from jumping when speed increases.
+        // Each frame adds its distance, Time.deltaTime times the current speed, to the
+        // texture offset.
         offset =  new Vector2(0f, offset.y + Time.deltaTime * speed);
 
         // Reading material clones the material for this renderer instead of changing the shared
